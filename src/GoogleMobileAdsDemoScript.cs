@@ -51,6 +51,18 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
         this.RequestInterstitial();
         this.RequestRewardBasedVideo();
     }
+    public void OnDestroy()
+    {
+        // Called when the scene is unloaded: the reward based video ad outlives this script.
+        rewardBasedVideo.OnAdRewarded -= this.HandleRewardBasedVideoRewarded;
+        this.rewardBasedVideo.OnAdLoaded -= this.HandleRewardBasedVideoLoaded;
+        this.rewardBasedVideo.OnAdFailedToLoad -= this.HandleRewardBasedVideoFailedToLoad;
+        this.rewardBasedVideo.OnAdOpening -= this.HandleRewardBasedVideoOpened;
+        this.rewardBasedVideo.OnAdStarted -= this.HandleRewardBasedVideoStarted;
+        this.rewardBasedVideo.OnAdClosed -= this.HandleRewardBasedVideoClosed;
+        this.rewardBasedVideo.OnAdLeavingApplication -= this.HandleRewardBasedVideoLeftApplication;
+        bannerView.Destroy();
+    }
     public void Update()
     {
         // Calculate simple moving average for time to render screen. 0.1 factor used as smoothing
@@ -140,18 +152,18 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
         if (interstitial == null)
         {
             this.interstitial = new InterstitialAd(adUnitId);
-        }
 
-        // Called when an ad request has successfully loaded.
-        this.interstitial.OnAdLoaded += this.HandleInterstitialLoaded;
-        // Called when an ad request failed to load.
-        this.interstitial.OnAdFailedToLoad += this.HandleInterstitialFailedToLoad;
-        // Called when an ad is shown.
-        this.interstitial.OnAdOpening += this.HandleInterstitialOpened;
-        // Called when the ad is closed.
-        this.interstitial.OnAdClosed += this.HandleInterstitialClosed;
-        // Called when the ad click caused the user to leave the application.
-        this.interstitial.OnAdLeavingApplication += this.HandleInterstitialLeftApplication;
+            // Called when an ad request has successfully loaded.
+            this.interstitial.OnAdLoaded += this.HandleInterstitialLoaded;
+            // Called when an ad request failed to load.
+            this.interstitial.OnAdFailedToLoad += this.HandleInterstitialFailedToLoad;
+            // Called when an ad is shown.
+            this.interstitial.OnAdOpening += this.HandleInterstitialOpened;
+            // Called when the ad is closed.
+            this.interstitial.OnAdClosed += this.HandleInterstitialClosed;
+            // Called when the ad click caused the user to leave the application.
+            this.interstitial.OnAdLeavingApplication += this.HandleInterstitialLeftApplication;
+        }
 
         // Load an interstitial ad.
         if (!interstitial.IsLoaded())
@@ -208,8 +220,6 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
     public void ShowRewardBasedVideo()
     {
         
-        this.rewardBasedVideo.Show();
-
         if (rewardBasedVideo.IsLoaded())
         {
             print("Reward based video show");

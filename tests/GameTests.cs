@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using GoogleMobileAds.Api;
 using UnityEngine;
 using Xunit;
@@ -15,6 +16,7 @@ public class GameTests
         Program.Start();
     }
 
+    private const BindingFlags Hidden = BindingFlags.Instance | BindingFlags.NonPublic;
     private static CanvasController Canvas { get { return Object.FindObjectOfType<CanvasController>(); } }
     private static BallControlScript Ball { get { return Object.FindObjectOfType<BallControlScript>(); } }
     private static Rigidbody Body { get { return Ball.GetComponent<Rigidbody>(); } }
@@ -207,10 +209,12 @@ public class GameTests
         Steps("frames 600");
         Console.SetOut(stdout);
         Assert.Single(output.ToString().Split('\n'), "Interstitial Show");
+        var interstitial = typeof(GoogleMobileAdsDemoScript).GetField("interstitial", Hidden).GetValue(Object.FindObjectOfType<GoogleMobileAdsDemoScript>());
+        Assert.Single(((Delegate)typeof(Ad).GetField("OnAdClosed", Hidden).GetValue(interstitial)).GetInvocationList());
 
-        Steps("click reward");
+        Steps("click reward", "click home");
         Assert.Equal("110", Canvas.moneyText.text);
-        Object.FindObjectOfType<GoogleMobileAdsDemoScript>().HandleRewardBasedVideoRewarded(null, new Reward());
+        ((Delegate)typeof(RewardBasedVideoAd).GetField("OnAdRewarded", Hidden).GetValue(RewardBasedVideoAd.Instance)).DynamicInvoke(null, new Reward());
         Assert.Equal("210", Canvas.moneyText.text);
     }
 }
