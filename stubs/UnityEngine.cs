@@ -405,7 +405,7 @@ namespace UnityEngine.SceneManagement
 
         public static void LoadScene(string sceneName)
         {
-            Object.scene.SelectMany(o => o.components).OfType<MonoBehaviour>().Where(b => b.started).ToList().ForEach(b => b.Call("OnDestroy", null));
+            Object.scene.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList().ForEach(b => b.Call("OnDestroy", null));
             Object.scene.Clear();
             active.name = sceneName;
             builders[sceneName]();
