@@ -43,16 +43,16 @@ public class BallControlScript : MonoBehaviour
                 var dist = Mathf.Abs(Camera.main.transform.position.z - transform.position.z);
 
                 isGrabBall = true;
-                var mousePos = Camera.main.ScreenPointToRay(Input.mousePosition);
-                firstPos = new Vector3(mousePos.GetPoint(dist).x, mousePos.GetPoint(dist).y, transform.position.z);
+                var mouseRay = Camera.main.ScreenPointToRay(Input.mousePosition);
+                firstPos = new Vector3(mouseRay.GetPoint(dist).x, mouseRay.GetPoint(dist).y, transform.position.z);
 
             }
             else if (Input.GetButtonUp("Fire1") && isGrabBall && !throwOneTime)
             {
                 var distance = Mathf.Abs(Camera.main.transform.position.z - transform.position.z);
-                var mousePos = Camera.main.ScreenPointToRay(Input.mousePosition);
+                var mouseRay = Camera.main.ScreenPointToRay(Input.mousePosition);
 
-                secondPos = new Vector3(mousePos.GetPoint(distance).x, mousePos.GetPoint(distance).y, transform.position.z);
+                secondPos = new Vector3(mouseRay.GetPoint(distance).x, mouseRay.GetPoint(distance).y, transform.position.z);
 
                 // Force grows with drag length: a 1-unit drag with power 10 gives a force of 200.
                 rb.AddForce((secondPos - firstPos) * power * 20);
